@@ -17,7 +17,7 @@ namespace TelnoVik
 		[DllImport("kernel32")]
 		private static extern int GetPrivateProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath);
 
-		[DllImport("kernel32")]
+		[DllImport("kernel32", EntryPoint = "WritePrivateProfileString")]
 		private static extern int DeletePrivateProfileSection(string Section, int NoKey, int NoSetting, string FileName);
 
 		public void DateiLöschen(bool FehlermeldungAnzeigen = false)

@@ -62,6 +62,17 @@ namespace TelnoVik.Tests
 		}
 
 		[Fact]
+		public void SektionLöschen_RemovesTheSectionAndKeepsTheOther()
+		{
+			ini.WertSchreiben("Allgemein", "Name", "Müller");
+			ini.WertSchreiben("Fenster", "Breite", "800");
+			ini.SektionLöschen("Fenster");
+			Assert.Equal("x", ini.WertLesen("Fenster", "Breite", "x"));
+			Assert.Equal("Müller", ini.WertLesen("Allgemein", "Name", "x"));
+			Assert.DoesNotContain("[Fenster]", File.ReadAllText(ini.Pfad));
+		}
+
+		[Fact]
 		public void DateiLöschen_RemovesTheFile()
 		{
 			ini.WertSchreiben("Allgemein", "Name", "Müller");
