@@ -45,9 +45,9 @@ namespace TelnoVik
 			// Button row width is the buttons plus the gaps plus a 10 px margin on each side; for
 			// YesNoCancel that is 3*90 + 2*10 + 20 = 310.
 			int totalButtonWidth = numberOfButtons * 90 + (numberOfButtons - 1) * 10 + 20;
-			// The width fits the wider of the button row and the text plus 40. The height stacks
-			// the text, the 35 px title bar, 45 px of padding and the 30 px button row.
-			Size formSize = new Size(Math.Max(totalButtonWidth, textSize.Width + 40), textSize.Height + titleBarHeight + padding + buttonHeight);
+			// The width fits the widest of the button row, the text plus 40 and the 300 px minimum.
+			// The height stacks the text, the 35 px title bar, 45 px of padding and the 30 px button row.
+			Size formSize = new Size(Math.Max(Math.Max(totalButtonWidth, textSize.Width + 40), 300), textSize.Height + titleBarHeight + padding + buttonHeight);
 			Form inputBox = new Form
 			{
 				FormBorderStyle = FormBorderStyle.None,

@@ -43,16 +43,23 @@ namespace TelnoVik.Tests
 		}
 
 		[Fact]
-		public void Show_WithoutTitle_IsTitledPKtName_AndReturnsOK()
+		public void Show_WithoutTitle_IsTitledPKtName_ButtonAndIconAtTheRightEdge_AndReturnsOK()
 		{
 			string title = null;
+			int width = 0, buttonRight = 0, iconRight = 0;
 			DialogResult result = ShowAndAct(() => CustomMessageBox.Show("Hallo"), form =>
 			{
 				title = form.Text;
-				((Button)form.Controls["OKButton"]).PerformClick();
+				width = form.ClientSize.Width;
+				Button ok = (Button)form.Controls["OKButton"];
+				buttonRight = ok.Right;
+				iconRight = form.Controls[0].Controls.OfType<IconPictureBox>().Single().Right;
+				ok.PerformClick();
 			});
 			Assert.Equal(DialogResult.OK, result);
 			Assert.Equal(Form1.PKtName, title);
+			Assert.Equal(width - 10, buttonRight);
+			Assert.Equal(width - 5, iconRight);
 		}
 
 		[Theory]
