@@ -168,7 +168,10 @@ namespace TelnoVik
 				AddButtonToForm(inputBox, "OK", DialogResult.OK, formSize, ref currentRightPosition);
 				break;
 			}
-			return inputBox.ShowDialog();
+			using (inputBox)
+			{
+				return inputBox.ShowDialog();
+			}
 		}
 
 		private static Button AddButtonToForm(Form form, string text, DialogResult dialogResult, Size formSize, ref int currentRightPosition)

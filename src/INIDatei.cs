@@ -92,7 +92,7 @@ namespace TelnoVik
 		{
 			try
 			{
-				FileSecurity fileSecurity = new FileSecurity();
+				FileSecurity fileSecurity = File.GetAccessControl(filepath);
 				// The account is looked up by its name, so that name must exist on the machine. If
 				// it does not, the exception is caught and false is returned.
 				fileSecurity.AddAccessRule(new FileSystemAccessRule("Jeder", FileSystemRights.Write, AccessControlType.Allow));
