@@ -52,7 +52,7 @@ namespace TelnoVik
 		{
 			try
 			{
-				if (!(Pfad == ""))
+				if (Pfad != "")
 				{
 					string directoryName = Path.GetDirectoryName(Pfad);
 					if (!Directory.Exists(directoryName))
@@ -73,7 +73,7 @@ namespace TelnoVik
 		{
 			try
 			{
-				if (!(Pfad == ""))
+				if (Pfad != "")
 				{
 					if (!File.Exists(Pfad))
 					{
@@ -126,8 +126,7 @@ namespace TelnoVik
 			StringBuilder stringBuilder = new StringBuilder(BufferSize);
 			// The API returns the number of characters copied. A missing key and an empty value
 			// both give 0, so both return Standardwert.
-			int num = GetPrivateProfileString(Sektion, Schlüssel, "", stringBuilder, BufferSize, Pfad);
-			if (num == 0)
+			if (GetPrivateProfileString(Sektion, Schlüssel, "", stringBuilder, BufferSize, Pfad) == 0)
 			{
 				return Standardwert;
 			}
@@ -138,7 +137,7 @@ namespace TelnoVik
 		{
 			try
 			{
-				if (!(Pfad == ""))
+				if (Pfad != "")
 				{
 					string directoryName = Path.GetDirectoryName(Pfad);
 					if (!Directory.Exists(directoryName))
@@ -149,8 +148,7 @@ namespace TelnoVik
 					// here does not stop the write.
 					SetFilePermission(Pfad);
 					// A return value of zero means the API could not write the value.
-					int num = WritePrivateProfileString(Sektion, Schlüssel, Wert, Pfad);
-					if (num == 0)
+					if (WritePrivateProfileString(Sektion, Schlüssel, Wert, Pfad) == 0)
 					{
 						LogError("Fehler beim Schreiben in die INI-Datei.");
 					}
