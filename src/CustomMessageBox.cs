@@ -44,7 +44,7 @@ namespace TelnoVik
 			}
 			// Button row width is the buttons plus the gaps plus a 10 px margin on each side; for
 			// YesNoCancel that is 3*90 + 2*10 + 20 = 310.
-			int totalButtonWidth = numberOfButtons * 90 + (numberOfButtons - 1) * 10 + 20;
+			int totalButtonWidth = numberOfButtons * buttonWidth + (numberOfButtons - 1) * buttonSpacing + 20;
 			// The width fits the widest of the button row, the text plus 40 and the 300 px minimum.
 			// The height stacks the text, the 35 px title bar, 45 px of padding and the 30 px button row.
 			Size formSize = new Size(Math.Max(Math.Max(totalButtonWidth, textSize.Width + 40), 300), textSize.Height + titleBarHeight + padding + buttonHeight);
@@ -63,7 +63,7 @@ namespace TelnoVik
 			{
 				BackColor = Form1.RGBColors.TitleBar,
 				Dock = DockStyle.Top,
-				Height = 35
+				Height = titleBarHeight
 			};
 			inputBox.Controls.Add(titleBarPanel);
 			Label titleLabel = new Label
@@ -79,13 +79,13 @@ namespace TelnoVik
 			IconPictureBox closeIcon = new IconPictureBox
 			{
 				Anchor = (AnchorStyles.Top | AnchorStyles.Right),
-				Flip = FontAwesome.Sharp.FlipOrientation.Normal,
+				Flip = FlipOrientation.Normal,
 				BorderStyle = BorderStyle.None,
 				BackColor = Form1.RGBColors.FormBackColor,
 				ForeColor = Color.Gainsboro,
 				IconChar = IconChar.RectangleXmark,
 				IconColor = Color.Gainsboro,
-				IconFont = FontAwesome.Sharp.IconFont.Auto,
+				IconFont = IconFont.Auto,
 				IconSize = 20,
 				Location = new Point(formSize.Width - 25, 10),
 				Size = new Size(20, 20),
@@ -117,8 +117,8 @@ namespace TelnoVik
 				if (isDragging)
 				{
 					// The form moves so that the grab point stays under the cursor.
-					Point currentScreenPos2 = inputBox.PointToScreen(e.Location);
-					inputBox.Location = new Point(currentScreenPos2.X - startPoint.X, currentScreenPos2.Y - startPoint.Y);
+					Point currentScreenPos = inputBox.PointToScreen(e.Location);
+					inputBox.Location = new Point(currentScreenPos.X - startPoint.X, currentScreenPos.Y - startPoint.Y);
 				}
 			};
 			titleLabel.MouseDown += delegate(object s, MouseEventArgs e)
@@ -182,7 +182,7 @@ namespace TelnoVik
 				Name = text + "Button",
 				Text = text,
 				Font = new Font("Microsoft Sans Serif", 9.75f),
-				Size = new Size(90, 30),
+				Size = new Size(buttonWidth, 30),
 				AutoSizeMode = AutoSizeMode.GrowAndShrink,
 				BackColor = Form1.RGBColors.ButtonBackColor,
 				FlatStyle = FlatStyle.Flat,
@@ -195,7 +195,7 @@ namespace TelnoVik
 			button.Location = new Point(currentRightPosition - button.Width, formSize.Height - button.Height - 10);
 			// The running position moves left by the button width plus a 10 px gap, ready for the
 			// next button.
-			currentRightPosition -= button.Width + 10;
+			currentRightPosition -= button.Width + buttonSpacing;
 			form.Controls.Add(button);
 			return button;
 		}
